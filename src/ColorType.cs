@@ -1,0 +1,4 @@
+public enum ColorType
+{
+    Red, Green, Blue, White, Black, Grey
+}
