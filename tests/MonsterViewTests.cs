@@ -57,10 +57,10 @@ public class MonsterViewTests
     [InlineData(3, 5000, "can't be")]
     [InlineData(0, 5000, "Equip all")]
     [InlineData(1, 500, "Not enough")]
-    [InlineData(1, 5000, "Reinforced!", "Wolf Lv.1 +1", "4000", "value \"35\"", "Set [off]")]
+    [InlineData(1, 5000, "Reinforced!", "Wolf Lv.1 +1", "4000", "value \"35\"", "Set [off]", "achievement first_monster_reinforce")]
     public void Reinforce(int mon, int gold, params string[] shown)
     {
-        Has(Play(O + mon + M + "Reinforce; call Panels Panels.OnOk; wait 1.2; show UIRoot2; call Status Status.GetGold" + S, gold), shown);
+        Has(Play("call PlayGameServices PlayGameServices.authenticate" + O + mon + M + "Reinforce; call Panels Panels.OnOk; wait 1.2; show UIRoot2; call Status Status.GetGold" + S, gold), shown);
     }
 
     [Fact]

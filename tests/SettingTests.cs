@@ -11,7 +11,8 @@ public class SettingTests
     public void Toggles()
     {
         string f = Game.NewFolder();
-        Assert.Contains("vibrate 60", Run("click @/bgm/OFF; click @/sfx/OFF; click @/vibration/ON; click @/vibration/OFF; click @/block_effect/OFF", f));
+        string vibrations = Run("click @/bgm/OFF; click @/sfx/OFF; click @/vibration/ON; click @/vibration/OFF; call Util Util.Vibrate 60; click @/block_effect/OFF", f);
+        Assert.Equal(2, vibrations.Split("vibrate 60").Length);
         string o = Run("show @; call @/sfx/ON UIPlaySound.Play; call MySoundManager AudioSource.get_volume; click @/sfx/ON", f);
         Assert.Equal(5, o.Split("\"OFF\"\n    ON").Length);
         Assert.Matches("Play\n.*\n0\n.*\nsound click\n$", o);
