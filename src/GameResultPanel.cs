@@ -38,6 +38,7 @@ public class GameResultPanel : MonoBehaviour
 		transform.Find("Result").GetComponent<UILabel>().text = BMLocalize.GetText(win ? "StageClear" : "StageFailed");
 		transform.Find("Gold").GetComponent<UILabel>().text = gold.ToString("n0");
 		ShowOnly(challenge ? (win ? "Chal_Continue Chal_Stop" : "Chal_Revive Chal_Exit") : "Exit Retry");
+		transform.Find("Gold").gameObject.SetActive(win || challenge);
 		if (win && !challenge)
 			Deal(rewards);
 	}

@@ -14,6 +14,9 @@ public class World : MonoSingleton<World>
         ui_root_2_camera = init.ui_root_2_camera;
 
         CameraShake camera_shake = Object.FindObjectOfType<CameraShake>();
+        camera_shake.AddCamera(init.capture_camera.gameObject);
+        camera_shake.AddCamera(init.main_ui_camera.gameObject);
+        camera_shake.AddCamera(init.inven_camera.gameObject);
         camera_shake.AddCamera(init.left_1_camera.gameObject);
         camera_shake.AddCamera(init.right_2_camera.gameObject);
         camera_shake.AddCamera(init.gauge_camera.gameObject);

@@ -49,7 +49,7 @@ public class GameResultTests
     [Fact]
     public void LostStage()
     {
-        Assert.Matches("Failed\"\n.*\n  Reward_1 .*\\[off\\](.|\n)*  Exit\n  Retry\n  OneMoreReward \\[off\\]\n  Ads \\[off\\]\n", Run("D 5 1; show UIRoot/Panel_GameResult"));
+        Assert.Matches("Failed\"\n  Gold .*\\[off\\]\n  Reward_1 .*\\[off\\](.|\n)*  Exit\n  Retry\n  OneMoreReward \\[off\\]\n  Ads \\[off\\]\n", Run("D 5 1; show UIRoot/Panel_GameResult"));
     }
 
     [Fact]

@@ -46,6 +46,13 @@ public class MonsterViewTests
     }
 
     [Fact]
+    public void EquipFromItemInventoryOffersThatItem()
+    {
+        string o = Play(P + "Item ItemPanel.ShowItemPanel None 0" + P + "Item ItemPanel.ChooseItem 5" + P + "Monster MonsterPanel.ChooseMonster 0; click " + V + "/E/2; show UIRoot/Panel_Item");
+        Assert.Contains("Panel_Item\n  T \"\" [off]\n  5 \"Dragon Helm x1\"\n>", o + ">");
+    }
+
+    [Fact]
     public void PressAndCustomize()
     {
         string t = "; x " + V + "/E/1; x " + V + "/K/1/Icon; show UIRoot2";
