@@ -14,8 +14,9 @@ public class ItemPanel : MonoBehaviour
     public void ShowItemPanelForEquip(BlockMonster bm, InvenMonster mon_data, int equip_from_inven_item_id)
     {
         MonoSingleton<Panels>.instance.HidePanel("Panel_MonsterView");
-        // Opened to equip a chosen inventory item, the picker offers just that item.
-        List(MonoSingleton<BMInventory>.instance.GetItemListFor(bm.species).FindAll(id => equip_from_inven_item_id == 0 || id == equip_from_inven_item_id), true);
+        List<int> ids = MonoSingleton<BMInventory>.instance.GetItemListFor(bm.species);
+        // Opened to equip a chosen inventory item, the picker offers just that item while it is owned.
+        List(ids.FindAll(id => !ids.Contains(equip_from_inven_item_id) || id == equip_from_inven_item_id), true);
     }
 
     void List(List<int> ids, bool equip)

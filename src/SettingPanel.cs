@@ -118,11 +118,17 @@ public class SettingPanel : MonoBehaviour
             }
         }
         MonoSingleton<ApplicationManager>.instance.Save_LoadCheck(1);
+        BGRootGameObject.record_object_for_preload = true;
         Application.LoadLevel("Start");
     }
 
     public void ShowSave()
     {
+        if (!PlayGameServices.isSignedIn())
+        {
+            MonoSingleton<Panels>.instance.OkMsg(BMLocalize.GetText("LoginGoogle"));
+            return;
+        }
         string data = PlayGameServices.loadFromSlot();
         MonoSingleton<Panels>.instance.OkMsg(data == null ? "No cloud save"
             : "Cloud save " + PlayGameServices.slotDate().ToString("yyyy-MM-dd HH:mm") + ", " + data.Length + " bytes");
@@ -130,7 +136,10 @@ public class SettingPanel : MonoBehaviour
 
     public void RemoveSave()
     {
-        PlayGameServices.deleteSlot();
+        if (PlayGameServices.isSignedIn())
+        {
+            PlayGameServices.deleteSlot();
+        }
         ShowSave();
     }
 }

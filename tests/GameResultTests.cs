@@ -2,7 +2,7 @@ using Xunit;
 
 public class GameResultTests
 {
-    static string Run(string c, string folder = null) => Game.Run(c.Replace("W;", "D 1 1; wait 3;").Replace("D ", "call World World.StartDungeon ")
+    static string Run(string c, string folder = null) => Game.Run(("call Random Random.InitState 27; " + c).Replace("W;", "D 1 1; wait 3;").Replace("D ", "call World World.StartDungeon ")
         .Replace("C;", "call World World.StartChallenge;").Replace("@", "UIRoot/Panel_GameResult/").Replace("$", "call Status Status.GetGold"), "", folder);
 
     [Fact]
@@ -23,8 +23,8 @@ public class GameResultTests
     public void Pick()
     {
         string f = Game.NewFolder(), o = Run("W; click @Reward_1; wait 1; show @Reward_1/desc; show @Reward_2/cover; show @Reward_2/desc", f);
-        Assert.Matches("Ninja\" #50A0FF\n.*\n.*\\[off\\]\n.*\n.*\"\" \\[off\\]", o);
-        Assert.Contains("\"id\":5", System.IO.File.ReadAllText(f + "/inventory.txt"));
+        Assert.Matches("Bear\" #50A0FF\n.*\n.*\\[off\\]\n.*\n.*\"\" \\[off\\]", o);
+        Assert.Contains("\"id\":4", System.IO.File.ReadAllText(f + "/inventory.txt"));
     }
 
     [Fact]
@@ -36,7 +36,7 @@ public class GameResultTests
     [Fact]
     public void OneMoreAndAds()
     {
-        Assert.Matches("Battery(.|\n)*ad watched(.|\n)*Snow Bear.*\n.*\n650\n$", Run("W; click @Reward_2; click @OneMoreReward; "
+        Assert.Matches("Up\"\n(.|\n)*ad watched(.|\n)*Metal Block.*\n.*\n650\n$", Run("W; click @Reward_2; click @OneMoreReward; "
             + "call Panels Panels.OnOk; wait 3; click @Reward_3; wait 1; show @Reward_3/desc; click @Ads; wait 3; click @Reward_1; wait 1; show @Reward_1/desc; $"));
     }
 
@@ -49,13 +49,14 @@ public class GameResultTests
     [Fact]
     public void LostStage()
     {
-        Assert.Matches("Failed\"\n  Gold .*\\[off\\]\n  Reward_1 .*\\[off\\](.|\n)*  Exit\n  Retry\n  OneMoreReward \\[off\\]\n  Ads \\[off\\]\n", Run("D 5 1; show UIRoot/Panel_GameResult"));
+        Assert.Matches("Failed\"\n  Gold .*\\[off\\]\n  Reward_1 .*\\[off\\](.|\n)*  Exit\n  Retry\n  OneMoreReward \\[off\\]\n  Ads \\[off\\]\n", Run("D 6 1; show UIRoot/Panel_GameResult"));
     }
 
     [Fact]
     public void Challenge()
     {
-        Assert.Matches("GetGold\n2300(.|\n)*GetGold\n1300\n$", Run("C; click @Chal_Continue; click @Chal_Stop; $; "
-            + "C; click @Chal_Continue; click @Chal_Continue; click @Chal_Continue; click @Chal_Revive; call Panels Panels.OnOk; click @Chal_Exit; $"));
+        string revive = "; click @Chal_Revive; call Panels Panels.OnOk; show @Result";
+        Assert.Matches("GetGold\n2300(.|\n)*Failed\"\n(.|\n)*Clear!\"\n(.|\n)*GetGold\n5300\n$", Run("C; click @Chal_Continue; click @Chal_Stop; $; "
+            + "C; click @Chal_Continue; click @Chal_Continue; click @Chal_Continue" + revive + revive + "; click @Chal_Stop; $"));
     }
 }

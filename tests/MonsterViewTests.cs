@@ -48,8 +48,10 @@ public class MonsterViewTests
     [Fact]
     public void EquipFromItemInventoryOffersThatItem()
     {
-        string o = Play(P + "Item ItemPanel.ShowItemPanel None 0" + P + "Item ItemPanel.ChooseItem 5" + P + "Monster MonsterPanel.ChooseMonster 0; click " + V + "/E/2; show UIRoot/Panel_Item");
-        Assert.Contains("Panel_Item\n  T \"\" [off]\n  5 \"Dragon Helm x1\"\n>", o + ">");
+        string o = Play(P + "Item ItemPanel.ShowItemPanel None 0" + P + "Item ItemPanel.ChooseItem 5" + P + "Monster MonsterPanel.ChooseMonster 0; click " + V + "/E/2; show UIRoot/Panel_Item"
+            + P + "Item ItemPanel.ChooseItem 5; click " + V + "/E/4; show UIRoot/Panel_Item");
+        Assert.Contains("Panel_Item\n  T \"\" [off]\n  5 \"Dragon Helm x1\"\n>", o);
+        Assert.EndsWith("[off]\n  2 \"Oak Staff x1\"\n", o);
     }
 
     [Fact]

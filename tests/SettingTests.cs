@@ -49,14 +49,15 @@ public class SettingTests
     public void LoadReplacesAndRestarts()
     {
         string f = Game.NewFolder();
-        Assert.Matches("\n9\n.*\nTouch \"Touch to start\"\n$", Run(In + "call Status Status.AddGold 9; click @/Save" + Ok + "; call Status Status.AddGold 5; click @/Load" + Ok + "; wait 5; call Status Status.GetGold; show UIRoot/Panel_Title/Touch", f));
+        Assert.Matches("\n9\n.*\nTouch \"Touch to start\"\n.*\n.*no object Map1\n$", Run("wait 3; " + In + "call Status Status.AddGold 9; click @/Save" + Ok + "; call Status Status.AddGold 5; click @/Load" + Ok + "; wait 5; call Status Status.GetGold; show UIRoot/Panel_Title/Touch; show Map1", f));
         Assert.Contains("mon_0", File.ReadAllText(f + "/Persistent/custom_data.txt"));
     }
 
     [Fact]
     public void ShowAndRemoveSave()
     {
-        Assert.Matches(@"(?s)ShowSave\n.*Cloud save [\d-]{10} [\d:]{5}, \d+ bytes.*RemoveSave\n.*No cloud save", Run(In + "click @/Save" + Ok + "; click @/ShowSave" + Msg + Ok + "; click @/RemoveSave" + Msg));
+        Assert.Matches(@"(?s)ShowSave\n.*Please sign in.*ShowSave\n.*Cloud save [\d-]{10} [\d:]{5}, \d+ bytes.*RemoveSave\n.*No cloud save",
+            Run(In + "click @/Save" + Ok + "; " + In + "click @/RemoveSave; click @/ShowSave" + Msg + Ok + "; " + In + "click @/ShowSave" + Msg + Ok + "; click @/RemoveSave" + Msg));
     }
 
     [Fact]
