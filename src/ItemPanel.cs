@@ -16,7 +16,8 @@ public class ItemPanel : MonoBehaviour
         MonoSingleton<Panels>.instance.HidePanel("Panel_MonsterView");
         List<int> ids = MonoSingleton<BMInventory>.instance.GetItemListFor(bm.species);
         // Opened to equip a chosen inventory item, the picker offers just that item while it is owned.
-        List(ids.FindAll(id => !ids.Contains(equip_from_inven_item_id) || id == equip_from_inven_item_id), true);
+        bool owned = ids.Contains(equip_from_inven_item_id);
+        List(ids.FindAll(id => !owned || id == equip_from_inven_item_id), true);
     }
 
     void List(List<int> ids, bool equip)
