@@ -27,6 +27,7 @@ public class CameraShake : MonoBehaviour
 	/// </summary>
 	void UpdateShake(float dt)
 	{
+		bool was_shaking = shake_list.Count > 0;
 		mCamFXTrans = Matrix4x4.identity;
 		// Runs backwards so RemoveAt doesn't skip the next element.
 		for(int i = shake_list.Count - 1; i >= 0; --i)
@@ -41,9 +42,10 @@ public class CameraShake : MonoBehaviour
 			}
 		}
 		
-		if(shake_list.Count > 0)
+		// Once the last shake has ended, the cameras go back to where they were.
+		if(was_shaking)
 		{
-			Vector3 ofs = mCamFXTrans.GetColumn(3);
+			Vector3 ofs = shake_list.Count > 0 ? (Vector3)mCamFXTrans.GetColumn(3) : Vector3.zero;
 			
 			camTransform.localPosition = originalPos + ofs;
 			

@@ -146,6 +146,9 @@ public class GameInit : MonoBehaviour
         yield return new WaitForSeconds(0.0f);
         RenderTexture.active = null;
         font_preload_camera.gameObject.SetActive(false);
+        font_preload_camera.targetTexture = null;
+        Destroy(dynamic_font_rt);
+        dynamic_font_rt = null;
 
         Title title_panel = MonoSingleton<Panels>.instance.GetPanel("Panel_Title").GetComponent<Title>();
         title_panel.AddLoadingProgress(5);

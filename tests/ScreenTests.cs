@@ -25,7 +25,7 @@ public class ScreenTests
         string o = Game.Run("@; wait 0.1; show Cameras; wait 1; show Cameras/Gauge; @ 1; wait 0.5; show Cameras/Gauge; @ 0; wait 0.1; show UIRoot/Camera"
             .Replace("@", "call Cameras/Canvas CameraShake.Shake"));
         Assert.Matches(@"Capture (\(0.44,.*\))\n  MainUI \1\n  Left1 \1\n  Right2 \1\n  Gauge \1\n  Inven \1\n  Canvas \1\n  EffectOnUI \1\n", o);
-        Assert.Matches(@"Gauge (.*)\n.* 1\n.*\n.*\nGauge \1\n", o);
+        Assert.Matches(@"Gauge\n.* 1\n.*\n.*\nGauge\n", o);
         Assert.Contains("Camera (0.65,", o);
     }
 
