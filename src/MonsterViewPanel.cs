@@ -99,9 +99,9 @@ public class MonsterViewPanel : MonoBehaviour
         // Every inventory monster is hidden first, so only the selected one is shown on the UI
         // transform.
         MonoSingleton<BMInventory>.instance.HideAllMonster();
-        BlockMonster ble = MonoSingleton<BMInventory>.instance.GetBlockMonster(monster_inven_index);
-        ble. ShowMonster(false);
-        ble.SetUITransform(0);
+        BlockMonster block_monster = MonoSingleton<BMInventory>.instance.GetBlockMonster(monster_inven_index);
+        block_monster.ShowMonster(false);
+        block_monster.SetUITransform(0);
 
         // When the view was opened to equip an inventory item, meaning item_id > 0, the Menu is
         // hidden.
@@ -126,8 +126,8 @@ public class MonsterViewPanel : MonoBehaviour
     }
     public void RefreshColorType()
     {
-        BlockMonster ble = MonoSingleton<BMInventory>.instance.GetBlockMonster(monster_inven_index);
-        color_type_sprite.spriteName = Util.SpriteNameForColorType(ble.color_type);
+        BlockMonster block_monster = MonoSingleton<BMInventory>.instance.GetBlockMonster(monster_inven_index);
+        color_type_sprite.spriteName = Util.SpriteNameForColorType(block_monster.color_type);
     }
     void RefreshStat()
     {
@@ -505,18 +505,18 @@ public class MonsterViewPanel : MonoBehaviour
 
     void RefreshColorTypeInfo()
     {
-        BlockMonster ble = MonoSingleton<BMInventory>.instance.GetBlockMonster(monster_inven_index);
-        int total = Util.TotalNumOfColorTypeNumbers(ble.color_type_sum);
+        BlockMonster block_monster = MonoSingleton<BMInventory>.instance.GetBlockMonster(monster_inven_index);
+        int total = Util.TotalNumOfColorTypeNumbers(block_monster.color_type_sum);
         float ftotal = total;
         // Each colour percentage is truncated by the int cast, so the six values can add up to
         // less than 100. If TotalNumOfColorTypeNumbers returns 0, the float division gives NaN or
         // infinity before the cast.
-        int red = (int)(ble.color_type_sum[ColorType.Red] / ftotal * 100);
-        int green = (int)(ble.color_type_sum[ColorType.Green] / ftotal * 100);
-        int blue = (int)(ble.color_type_sum[ColorType.Blue] / ftotal * 100);
-        int white = (int)(ble.color_type_sum[ColorType.White] / ftotal * 100);   
-        int black = (int)(ble.color_type_sum[ColorType.Black] / ftotal * 100);
-        int grey = (int)(ble.color_type_sum[ColorType.Grey] / ftotal * 100);
+        int red = (int)(block_monster.color_type_sum[ColorType.Red] / ftotal * 100);
+        int green = (int)(block_monster.color_type_sum[ColorType.Green] / ftotal * 100);
+        int blue = (int)(block_monster.color_type_sum[ColorType.Blue] / ftotal * 100);
+        int white = (int)(block_monster.color_type_sum[ColorType.White] / ftotal * 100);   
+        int black = (int)(block_monster.color_type_sum[ColorType.Black] / ftotal * 100);
+        int grey = (int)(block_monster.color_type_sum[ColorType.Grey] / ftotal * 100);
         color_percent_label.text = "R : " + red + " , G : " + green + " , B : " + blue + " , Wh : " + white + " , Bk : " + black + " , Gr : " + grey;
 
         // This copies the current Util thresholds into the inspector fields so they can be edited.
@@ -546,8 +546,8 @@ public class MonsterViewPanel : MonoBehaviour
     }
     public void ShowColorType()
     {
-        BlockMonster ble = MonoSingleton<BMInventory>.instance.GetBlockMonster(monster_inven_index);
-        ble.ToggleColorType();
+        BlockMonster block_monster = MonoSingleton<BMInventory>.instance.GetBlockMonster(monster_inven_index);
+        block_monster.ToggleColorType();
     }
     /// <summary>
     /// The edited thresholds are written into the static Util fields, which any later color-type
