@@ -33,8 +33,7 @@ public class FileManager : MonoBehaviour
 		{
 			FileStream file = new FileStream(path, FileMode.Open, FileAccess.Read);
 			StreamReader sr = new StreamReader(file);
-			string line = null;
-			line = sr.ReadLine();
+			string line = sr.ReadLine();
 			sr.Close();
 			file.Close();
 			return line;
